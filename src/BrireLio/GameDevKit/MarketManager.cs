@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BrireLio.GameDevKit
+{
+	[System.Serializable]
+	public class VirtualItem
+	{
+		public string Name;
+
+		public string ItemKey;
+
+		public int Price;
+		public int AmountToGive;
+
+		public Sprite Icon;
+
+		public Button ItemButton;
+	}
+
+	[System.Serializable]
+	public class CurrencyItem
+	{
+		public string Name;
+		public string ItemKey;
+		/// <summary>
+		/// Price is a string here, unlike the integer Price on VirtualItem.
+		/// </summary>
+		public string Price;
+
+		public Sprite Icon;
+
+		public Button ItemButton;
+
+	}
+}
