@@ -14,6 +14,7 @@ public class EM_AppLovin : MonoBehaviour {
 		ApplovinSDKKey = SDK_Key;
 		AppLovin.SetSdkKey (ApplovinSDKKey);
 		AppLovin.InitializeSdk ();
+		AppLovin.SetUnityAdListener (gameObject.name);
 		AppLovin.PreloadInterstitial ();
 		AppLovin.LoadRewardedInterstitial ();
 	}

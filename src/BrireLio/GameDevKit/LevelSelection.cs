@@ -7,6 +7,14 @@ using UnityEngine.UI;
 
 namespace BrireLio.GameDevKit
 {
+    /// <summary>
+    /// The info text LevelSelection shows for one level.
+    /// </summary>
+    [System.Serializable]
+    public class LevelDetails
+    {
+        public string Info;
+    }
 
     /// <summary>
     /// Level selection screen. Button order, unlocking and info text all use one-based level

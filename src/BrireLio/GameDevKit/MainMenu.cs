@@ -19,6 +19,7 @@ namespace BrireLio.GameDevKit
         public bool EnableAd;
         [Space(2f)]
         public int SequenceID;
+        public int MoreFunSequenceID;
 
         void Start()
         {
@@ -114,7 +115,7 @@ namespace BrireLio.GameDevKit
         }
         public void MoreFunBtn()
         {
-
+            AdsManager.ShowAdvertisement(MoreFunSequenceID, "More Fun");
         }
 
         public void ButtonPressedFX()

@@ -1,0 +1,2 @@
+// Stand-in for the DoozyUI package: CharacterButton only imports its namespace.
+namespace DoozyUI { }
