@@ -71,6 +71,7 @@ public static class GameScenes
             item.Price = Label("Price", button.transform, "");
             item.Locked = Ui("Locked", button.transform);
             item.LockedText = Label("LockedText", item.Locked.transform, "");
+            item.Locked.SetActive(false);
             return button.gameObject;
         });
         Host.RegisterScene(Scenes.SplashScreen.ToString(), BuildSplashScreen);
