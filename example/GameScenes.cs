@@ -179,8 +179,8 @@ public static class GameScenes
         selection.Rows = 3;
         selection.Columns = 3;
         selection.Coins = 100;
-        selection.Levels = new GameObject("GameLevel").AddComponent<GameLevel>();
-        selection.Levels.Levels = Levels;
+        selection.GameLevel = new GameObject("GameLevel").AddComponent<GameLevel>();
+        selection.GameLevel.Levels = Levels;
         Transform canvas = Ui("Canvas", null).transform;
         selection.ShopPanel = Ui("ShopPanel", canvas).transform;
         selection.GridPanel = Ui("GridPanel", canvas).transform;

@@ -244,17 +244,15 @@ namespace UnityEngine
                 return null;
             }
             string typeName = Path.GetFileName(path);
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            // The game's scripts are compiled into one assembly with the engine, as Unity does.
+            foreach (Type type in typeof(ScriptableObject).Assembly.GetTypes())
             {
-                foreach (Type type in assembly.GetTypes())
+                if (type.Name == typeName && type.IsSubclassOf(typeof(ScriptableObject)))
                 {
-                    if (type.Name == typeName && type.IsSubclassOf(typeof(ScriptableObject)))
-                    {
-                        ScriptableObject asset = ScriptableObject.CreateInstance(type);
-                        JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
-                        asset.name = typeName;
-                        return asset;
-                    }
+                    ScriptableObject asset = ScriptableObject.CreateInstance(type);
+                    JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
+                    asset.name = typeName;
+                    return asset;
                 }
             }
             return null;

@@ -29,7 +29,7 @@ namespace BrireLio.GameDevKit
         public GameObject UICellPrefab;
         public Transform GridPanel;
         [Header("Level")]
-        public GameLevel Levels;
+        public GameLevel GameLevel;
         public Text LevelInfoText;
 
         [HideInInspector]
@@ -157,7 +157,7 @@ namespace BrireLio.GameDevKit
         {
             int level = GameManager.Instance.CurrentLevel;
             List<BaseProperties> Enemies = GameManager.Instance.SandboxMode ? TeamB
-                : level <= Levels.Levels.Length ? Levels.Levels[level - 1].TeamB : new List<BaseProperties>();
+                : level <= GameLevel.Levels.Length ? GameLevel.Levels[level - 1].TeamB : new List<BaseProperties>();
             if (TeamA.Count == 0 || Enemies.Count == 0)
             {
                 Debug.LogWarning("Both teams need at least one unit to play.");
