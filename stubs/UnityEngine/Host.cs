@@ -26,7 +26,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static double scaledTime, unscaledTime;
         internal static int frame;
         static bool loading, makingAsset;
@@ -365,8 +365,7 @@ namespace UnityEngine
         /// </summary>
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
-            if (!methods.TryGetValue(key, out MethodInfo found))
+            if (!methods.TryGetValue((type, name, parameters), out MethodInfo found))
             {
                 for (Type t = type; t != null && found == null; t = t.BaseType)
                 {
@@ -378,7 +377,7 @@ namespace UnityEngine
                         }
                     }
                 }
-                methods[key] = found;
+                methods[(type, name, parameters)] = found;
             }
             return found;
         }
