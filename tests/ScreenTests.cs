@@ -42,10 +42,12 @@ public class ScreenTests
         Assert.Equal("LevelSelection", Host.CurrentScene);
 
         Play.Open(Scenes.MainMenu);
+        GameManager.Instance.levelInfo = "Two knights hold the field.";
         Host.Click("Sandbox");
         Host.Run(1.5f);
         Assert.Equal("PlayerSelection", Host.CurrentScene);
         Assert.True(GameManager.Instance.SandboxMode);
+        Assert.Equal("", Text("LevelInfo"));
     }
 
     [Fact]

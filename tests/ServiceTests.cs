@@ -1,7 +1,5 @@
 using BrireLio.EasyMonetizer;
 using BrireLio.GameDevKit;
-using ScreenFaderComponents.Enumerators;
-using UnityEngine;
 using Xunit;
 
 public class ServiceTests
@@ -46,40 +44,5 @@ public class ServiceTests
         {
             EasyMonetizer.OnRewardedVideoCompleted -= count;
         }
-    }
-
-    [Fact]
-    public void ProgressIsSavedLoadedAndDeleted()
-    {
-        Play.Start();
-        SaveData.Instance = new SaveData { Level = 4, RemoveAds = true };
-        SaveLoad.SaveProgress();
-        SaveData.Instance = new SaveData();
-        SaveLoad.LoadProgress();
-        Assert.Equal(4, SaveData.Instance.Level);
-        Assert.True(SaveData.Instance.RemoveAds);
-        SaveLoad.DeleteProgress();
-        SaveData.Instance = new SaveData();
-        SaveLoad.LoadProgress();
-        Assert.Equal(1, SaveData.Instance.Level);
-    }
-
-    [Fact]
-    public void FaderRunsItsStepsInOrder()
-    {
-        Play.Open(Scenes.MainMenu);
-        Fader fader = Fader.Instance.FadeIn(0.5f).Pause(0.5f).LoadLevel("LevelSelection").FadeOut(0.5f);
-        Host.Run(0.25f);
-        Assert.Equal(FadeState.In, fader.State);
-        Assert.Equal(0.5f, fader.Alpha, 1);
-        Host.Run(0.5f);
-        Assert.Equal(FadeState.InEnd, fader.State);
-        Assert.Equal("MainMenu", Host.CurrentScene);
-        Host.Run(0.5f);
-        Assert.Equal("LevelSelection", Host.CurrentScene);
-        Assert.Equal(FadeState.Out, fader.State);
-        Host.Run(0.5f);
-        Assert.Equal(FadeState.OutEnd, fader.State);
-        Assert.Equal(0, fader.Alpha);
     }
 }

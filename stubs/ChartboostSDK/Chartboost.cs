@@ -24,8 +24,6 @@ namespace ChartboostSDK
 
     public enum CBImpressionError
     {
-        Internal,
-        NoAdFound
     }
 
     public static class Chartboost

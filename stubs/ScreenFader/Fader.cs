@@ -18,8 +18,6 @@ public class Fader : MonoBehaviour
     /// </summary>
     public float Alpha { get; private set; }
 
-    public FadeState State { get; private set; } = FadeState.Stop;
-
     /// <summary>
     /// Made on first use, and kept across scene loads.
     /// </summary>
@@ -96,14 +94,6 @@ public class Fader : MonoBehaviour
             float target = direction == FadeDirection.In ? 1 : 0;
             fader.Alpha = duration > 0 && fader.Alpha != target ? Mathf.MoveTowards(fader.Alpha, target, Time.unscaledDeltaTime / duration) : target;
             Completed = fader.Alpha == target;
-            if (direction == FadeDirection.In)
-            {
-                fader.State = Completed ? FadeState.InEnd : FadeState.In;
-            }
-            else
-            {
-                fader.State = Completed ? FadeState.OutEnd : FadeState.Out;
-            }
         }
     }
 

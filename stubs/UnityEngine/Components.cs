@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: assets and components that only keep state here (no drawing, no
-// sound device, no physics), and the old NavMeshAgent, which moves its object for real.
-using System.Collections.Generic;
+// Stand-in for the Unity engine: assets and components that do nothing here (no drawing, no sound
+// device, no physics), and the old NavMeshAgent, which moves its object for real.
 
 namespace UnityEngine
 {
@@ -24,11 +23,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = clip != null;
         }
 
         public void PlayOneShot(AudioClip clip)
@@ -41,27 +37,21 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps the parameters and layer weights it is given; its one current clip is always playing.
+    /// Nothing is animated: parameters and layer weights are taken and dropped; its one current
+    /// clip is always playing.
     /// </summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly HashSet<string> triggers = new HashSet<string>();
-        readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
         }
 
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
         }
 
         public void SetLayerWeight(int layerIndex, float weight)
         {
-            layerWeights[layerIndex] = weight;
         }
 
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)

@@ -41,8 +41,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        Android,
-        IPhonePlayer
+        Android
     }
 
     /// <summary>
@@ -67,7 +66,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 

@@ -70,8 +70,6 @@ namespace UnityEngine
             float distance = offset.magnitude;
             return distance <= maxDistanceDelta || distance == 0 ? target : current + offset / distance * maxDistanceDelta;
         }
-
-        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
     public struct Quaternion
@@ -214,6 +212,5 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
     }
 }

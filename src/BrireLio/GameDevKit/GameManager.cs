@@ -109,7 +109,14 @@ namespace BrireLio.GameDevKit
             PlayerSelection playerSelection = FindObjectOfType<PlayerSelection>();
             if (playerSelection != null)
             {
-                playerSelection.CurrentTeam = state ? (Teams)index : Teams.None;
+                if (state)
+                {
+                    playerSelection.CurrentTeam = (Teams)index;
+                }
+                else
+                {
+                    playerSelection.CurrentTeam = Teams.None;
+                }
             }
         }
     }

@@ -51,7 +51,15 @@ namespace BrireLio.GameDevKit
             ShowCoins();
             BuildShop();
             BuildGrid();
-            LevelInfoText.text = GameManager.Instance.levelInfo;
+            // Sandbox mode plays no level, so it shows no level text.
+            if (GameManager.Instance.SandboxMode)
+            {
+                LevelInfoText.text = "";
+            }
+            else
+            {
+                LevelInfoText.text = GameManager.Instance.levelInfo;
+            }
             // LevelSelection leaves the fader covering the screen when it loads this one.
             Fader.Instance.FadeOut(FadeDuration);
         }
@@ -121,7 +129,16 @@ namespace BrireLio.GameDevKit
 
         public void AddToTeam(BaseProperties Properties)
         {
-            (CurrentTeam == Teams.TeamA ? TeamA : TeamB).Add(Properties);
+            switch (CurrentTeam)
+            {
+                case Teams.TeamA:
+                    TeamA.Add(Properties);
+                    break;
+
+                case Teams.TeamB:
+                    TeamB.Add(Properties);
+                    break;
+            }
         }
 
         /// <summary>
@@ -129,7 +146,12 @@ namespace BrireLio.GameDevKit
         /// </summary>
         public void RemoveFromTeam(BaseProperties Properties)
         {
-            if (TeamA.Remove(Properties) || TeamB.Remove(Properties))
+            bool Removed = TeamA.Remove(Properties);
+            if (Removed == false)
+            {
+                Removed = TeamB.Remove(Properties);
+            }
+            if (Removed)
             {
                 tempCoins += Properties.ObjPrice;
                 ShowCoins();
@@ -156,8 +178,19 @@ namespace BrireLio.GameDevKit
         public void PlayBtn()
         {
             int level = GameManager.Instance.CurrentLevel;
-            List<BaseProperties> Enemies = GameManager.Instance.SandboxMode ? TeamB
-                : level <= GameLevel.Levels.Length ? GameLevel.Levels[level - 1].TeamB : new List<BaseProperties>();
+            List<BaseProperties> Enemies;
+            if (GameManager.Instance.SandboxMode)
+            {
+                Enemies = TeamB;
+            }
+            else if (level <= GameLevel.Levels.Length)
+            {
+                Enemies = GameLevel.Levels[level - 1].TeamB;
+            }
+            else
+            {
+                Enemies = new List<BaseProperties>();
+            }
             if (TeamA.Count == 0 || Enemies.Count == 0)
             {
                 Debug.LogWarning("Both teams need at least one unit to play.");
@@ -174,7 +207,11 @@ namespace BrireLio.GameDevKit
 
         public void BackBtn()
         {
-            Scenes Back = GameManager.Instance.SandboxMode ? Scenes.MainMenu : PreviousScene;
+            Scenes Back = PreviousScene;
+            if (GameManager.Instance.SandboxMode)
+            {
+                Back = Scenes.MainMenu;
+            }
             Fader.Instance
                  .FadeIn(FadeDuration)
                  .LoadLevel(Back.ToString())
