@@ -25,9 +25,9 @@ public static class GameScenes
         {
             return;
         }
-        GameObject knight = Fighter("Knight", 100, 20, 4, 2);
-        GameObject spearman = Fighter("Spearman", 80, 25, 5, 3);
-        GameObject giant = Fighter("Giant", 220, 35, 3, 2.5f);
+        GameObject knight = Fighter("Knight", 100, 20, 4, 2, 1);
+        GameObject spearman = Fighter("Spearman", 80, 25, 5, 3, 0.8f);
+        GameObject giant = Fighter("Giant", 220, 35, 3, 2.5f, 1.5f);
         Characters = new List<Character>
         {
             new Character(0, "Knight", new Sprite { name = "Knight" }, 10, 1, knight),
@@ -243,9 +243,10 @@ public static class GameScenes
     }
 
     /// <summary>
-    /// A melee fighter: the AI, its agent and animator, and a weapon child.
+    /// A melee fighter: the AI, its agent and animator (with a clip of clipLength seconds), and a
+    /// weapon child.
     /// </summary>
-    static GameObject Fighter(string name, float hp, float damage, float speed, float reach)
+    static GameObject Fighter(string name, float hp, float damage, float speed, float reach, float clipLength)
     {
         return Host.Prefab(() =>
         {
@@ -258,7 +259,9 @@ public static class GameScenes
             ai.AttackDistance = reach;
             fighter.AddComponent<NavMeshAgent>();
             // BattleManager turns the animator on as it activates the fighter.
-            fighter.AddComponent<Animator>().enabled = false;
+            Animator animator = fighter.AddComponent<Animator>();
+            animator.enabled = false;
+            animator.clip = new AnimationClip { name = name + "Attack", length = clipLength };
             var weapon = new GameObject("Weapon");
             weapon.transform.SetParent(fighter.transform);
             weapon.AddComponent<Collider>();

@@ -100,26 +100,24 @@ public class BattleManager : MonoBehaviour {
 
         Human.Anim.enabled = true;
 
-        StartCoroutine(AIBehaviour());
+        StartCoroutine(AIBehaviour(Human));
     }
 
-    // AI checks every update interval to see what it is up to
-    IEnumerator AIBehaviour()
+    // AI checks every update interval to see what it is up to, until it is destroyed
+    IEnumerator AIBehaviour(HumanoidAI Human)
     {
         while (true)
         {
             // This is going to be the main behaviour update section
             yield return new WaitForSeconds(UpdateInterval);
 
-            for (int i = 0; i < TeamA.Count; i++)
+            // A destroyed fighter tests false, and its loop ends.
+            if (!Human)
             {
-                CheckState(TeamA[i]);
+                yield break;
             }
 
-            for (int i = 0; i < TeamB.Count; i++)
-            {
-                CheckState(TeamB[i]);
-            }
+            CheckState(Human);
 
         }
     }

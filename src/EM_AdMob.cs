@@ -196,6 +196,7 @@ public class EM_AdMob : MonoBehaviour {
 			this.interstitial.Show ();
 			return true;
 		} else {
+			this.interstitial.Destroy ();
 			RequestInterstitial ();
 			return false;
 		}

@@ -98,7 +98,7 @@ public class HumanoidAI : MonoBehaviour
     IEnumerator StartAttack()
     {
         yield return new WaitForSeconds(.1f);
-        AttackAnimTime = Anim.GetCurrentAnimatorClipInfo(0).Length + .5f;
+        AttackAnimTime = Anim.GetCurrentAnimatorClipInfo(0)[0].clip.length + .5f;
 
         while (isAttacking)
         {

@@ -99,5 +99,35 @@ public class BattleTests
         Assert.Equal(AIStates.CHASING, states[1]);
         Assert.Contains(AIStates.ATTACKING, states);
         Assert.False(giant.Target);
+        Assert.Equal(2, giant.AttackAnimTime);
+    }
+
+    [Fact]
+    public void EachFighterIsFirstCheckedOneIntervalAfterItsOwnActivation()
+    {
+        Play.Open(Scenes.PlayerSelection, level: 1);
+        Play.Place("Spearman", "0,0", "1,0", "2,0");
+        Host.Click("Play");
+        Assert.True(Play.Until(() => Host.CurrentScene == "GamePlay", 5));
+        int frame = 0;
+        var activated = new Dictionary<HumanoidAI, int>();
+        var gaps = new Dictionary<HumanoidAI, int>();
+        Assert.True(Play.Until(() =>
+        {
+            frame++;
+            foreach (HumanoidAI fighter in Host.FindActive<HumanoidAI>())
+            {
+                if (fighter.Anim.enabled && !activated.ContainsKey(fighter))
+                {
+                    activated[fighter] = frame;
+                }
+                if (fighter.isSearching && !gaps.ContainsKey(fighter))
+                {
+                    gaps[fighter] = frame - activated.GetValueOrDefault(fighter, frame + 1);
+                }
+            }
+            return gaps.Count == 5;
+        }, 5));
+        Assert.All(gaps.Values, gap => Assert.InRange(gap, 29, 31));
     }
 }

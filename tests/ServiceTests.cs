@@ -1,5 +1,7 @@
+using System.Reflection;
 using BrireLio.EasyMonetizer;
 using BrireLio.GameDevKit;
+using UnityEngine;
 using Xunit;
 
 public class ServiceTests
@@ -23,6 +25,37 @@ public class ServiceTests
             ads.HideBannerAd();
             ads.ShowBannerAd();
         }));
+    }
+
+    /// <summary>
+    /// A fresh EasyMonetizer on an object that already carries AdColony's adapter, as a scene may
+    /// hold it. AdMob, AppLovin and Chartboost are off for it: their SDKs would keep its handlers.
+    /// </summary>
+    [Fact]
+    public void ANetworkAlreadyOnTheObjectIsInitializedAndShown()
+    {
+        Play.Open(Scenes.MainMenu);
+        PropertyInfo instance = typeof(EasyMonetizer).GetProperty("Instance");
+        EasyMonetizer game = EasyMonetizer.Instance;
+        var scene = new GameObject("SceneAds");
+        scene.AddComponent<EM_AdColony>();
+        EMSettings.enableAdmob(false);
+        EMSettings.enableApplovin(false);
+        EMSettings.enableChartboost(false);
+        instance.SetValue(null, null);
+        try
+        {
+            EasyMonetizer ads = scene.AddComponent<EasyMonetizer>();
+            Assert.Contains("AdColony: interstitial shown", Play.Output(() => ads.ShowAdvertisement(2)));
+        }
+        finally
+        {
+            instance.SetValue(null, game);
+            Object.DestroyImmediate(scene);
+            EMSettings.enableAdmob(true);
+            EMSettings.enableApplovin(true);
+            EMSettings.enableChartboost(true);
+        }
     }
 
     [Fact]

@@ -32,16 +32,27 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A blank placeholder with only its length in seconds.
+    /// </summary>
+    public class AnimationClip : Object
+    {
+        public float length;
+    }
+
     public struct AnimatorClipInfo
     {
+        public AnimationClip clip;
     }
 
     /// <summary>
-    /// Nothing is animated: parameters and layer weights are taken and dropped; its one current
-    /// clip is always playing.
+    /// Nothing is animated: parameters and layer weights are taken and dropped; its one clip, which
+    /// the host sets in place of a controller, is always the current one.
     /// </summary>
     public class Animator : Behaviour
     {
+        public AnimationClip clip;
+
         public void SetBool(string name, bool value)
         {
         }
@@ -56,7 +67,7 @@ namespace UnityEngine
 
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
-            return new AnimatorClipInfo[1];
+            return new[] { new AnimatorClipInfo { clip = clip } };
         }
     }
 

@@ -41,6 +41,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
+        IPhonePlayer,
         Android
     }
 

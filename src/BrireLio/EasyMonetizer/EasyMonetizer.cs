@@ -65,32 +65,52 @@ namespace BrireLio.EasyMonetizer
 		}
 
 		/// <summary>
-		/// Always reads the Google Play set of IDs, including on Apple builds, because only the
-		/// Android getters are called here.
+		/// Reads the Apple set of IDs on an Apple device and the Google Play set everywhere else.
 		/// </summary>
 		void CacheNetworkIDs()
 		{
 			//Gets test mode
 			testMode					= EMSettings.TestMode();
 
-			//Admob
-			AdMobBannerID				= EMSettings.GetAdMobAndroidBannerID();
-			AdMobInterstitialID			= EMSettings.GetAdMobAndroidInterstitialID();
-			AdMobRewardedInterstitialID = EMSettings.GetAdMobAndroidRewardedInterstitialID();
+			if (Application.platform == RuntimePlatform.IPhonePlayer) {
+				//Admob
+				AdMobBannerID				= EMSettings.GetAdMobAppleBannerID();
+				AdMobInterstitialID			= EMSettings.GetAdMobAppleInterstitialID();
+				AdMobRewardedInterstitialID = EMSettings.GetAdMobAppleRewardedInterstitialID();
 
-			//Adcolony
-			AdcolonyAppID				= EMSettings.GetAdColonyAndroidAppID();
-			AdcolonyZoneID				= EMSettings.GetAdColonyAndroidZoneID();
+				//Adcolony
+				AdcolonyAppID				= EMSettings.GetAdColonyAppleAppID();
+				AdcolonyZoneID				= EMSettings.GetAdColonyAppleZoneID();
 
-			//Applovin
-			AppLovinSDKKey				= EMSettings.GetAppLovinDSKKeyAndroid();
+				//Applovin
+				AppLovinSDKKey				= EMSettings.GetAppLovinDSKKeyApple();
 
-			//Chartboost
-			ChartboostappID				= EMSettings.GetChartboostAndroidAppID();
-			Chartboostsignature			= EMSettings.GetChartboostAndroidAppSignature();
+				//Chartboost
+				ChartboostappID				= EMSettings.GetChartboostAppleAppID();
+				Chartboostsignature			= EMSettings.GetChartboostAppleAppSignature();
 
-			//Unityads
-			UnityAdsID					= EMSettings.GetUnityAdsAndroidID();
+				//Unityads
+				UnityAdsID					= EMSettings.GetUnityAdsAppleID();
+			} else {
+				//Admob
+				AdMobBannerID				= EMSettings.GetAdMobAndroidBannerID();
+				AdMobInterstitialID			= EMSettings.GetAdMobAndroidInterstitialID();
+				AdMobRewardedInterstitialID = EMSettings.GetAdMobAndroidRewardedInterstitialID();
+
+				//Adcolony
+				AdcolonyAppID				= EMSettings.GetAdColonyAndroidAppID();
+				AdcolonyZoneID				= EMSettings.GetAdColonyAndroidZoneID();
+
+				//Applovin
+				AppLovinSDKKey				= EMSettings.GetAppLovinDSKKeyAndroid();
+
+				//Chartboost
+				ChartboostappID				= EMSettings.GetChartboostAndroidAppID();
+				Chartboostsignature			= EMSettings.GetChartboostAndroidAppSignature();
+
+				//Unityads
+				UnityAdsID					= EMSettings.GetUnityAdsAndroidID();
+			}
 		}
 
 		/// <summary>
@@ -103,10 +123,8 @@ namespace BrireLio.EasyMonetizer
 			if (EMSettings.AdMob()) {
 				if (!gameObject.GetComponent<EM_AdMob>()) {
 					gameObject.AddComponent<EM_AdMob>();
-					// The field is assigned only when the component is added here; a component
-					// already on the object leaves _Admob null, and the next line then throws.
-					_Admob = GetComponent<EM_AdMob>();
 				}
+				_Admob = GetComponent<EM_AdMob>();
 				_Admob.InitializeAdMob(AdMobBannerID, AdMobInterstitialID, AdMobRewardedInterstitialID, EMSettings.GetBannerSizeIndex(), EMSettings.GetBannerPositionIndex(), testMode);
 			}
 
@@ -114,8 +132,8 @@ namespace BrireLio.EasyMonetizer
 			if (EMSettings.AdColony()) {
 				if (!gameObject.GetComponent<EM_AdColony>()) {
 					gameObject.AddComponent<EM_AdColony>();
-					_AdColony = GetComponent<EM_AdColony>();
 				}
+				_AdColony = GetComponent<EM_AdColony>();
 				_AdColony.InitializeAdColony(AdcolonyAppID, AdcolonyZoneID);
 			}
 
@@ -123,8 +141,8 @@ namespace BrireLio.EasyMonetizer
 			if (EMSettings.Applovin()) {
 				if (!gameObject.GetComponent<EM_AppLovin>()) {
 					gameObject.AddComponent<EM_AppLovin>();
-					_AppLovin = GetComponent<EM_AppLovin>();
 				}
+				_AppLovin = GetComponent<EM_AppLovin>();
 				_AppLovin.InitializeAppLovin(AppLovinSDKKey);
 			}
 
@@ -132,8 +150,8 @@ namespace BrireLio.EasyMonetizer
 			if (EMSettings.chartboost()) {
 				if (!gameObject.GetComponent<EM_Chartboost>()) {
 					gameObject.AddComponent<EM_Chartboost>();
-					_Chartboost = GetComponent<EM_Chartboost>();
 				}
+				_Chartboost = GetComponent<EM_Chartboost>();
 				_Chartboost.InitializeChartboost(ChartboostappID, Chartboostsignature);
 			}
 
@@ -141,8 +159,8 @@ namespace BrireLio.EasyMonetizer
 			if (EMSettings.Unityads()) {
 				if (!gameObject.GetComponent<EM_UnityAds>()) {
 					gameObject.AddComponent<EM_UnityAds>();
-					_UnityAds = GetComponent<EM_UnityAds>();
 				}
+				_UnityAds = GetComponent<EM_UnityAds>();
 				_UnityAds.InitializeUnityAds(UnityAdsID, testMode);
 			}
 		}
@@ -152,11 +170,11 @@ namespace BrireLio.EasyMonetizer
 		#region Display interstitials and check their availability
 		/// <summary>
 		/// Returns whether the network reported that it showed an ad. A disabled network only logs
-		/// an error and leaves networkstate untouched, so the result of the previous call is
-		/// returned.
+		/// an error and counts as a failure.
 		/// </summary>
 		private bool DisplayAdNetwork(AdNetworkSequence.AdvertType network)
 		{
+			networkstate = false;
 			switch (network)
 			{
 			case AdNetworkSequence.AdvertType.NONE:
@@ -239,11 +257,11 @@ namespace BrireLio.EasyMonetizer
 		}
 
 		/// <summary>
-		/// As with DisplayAdNetwork, a missing network leaves availablestate holding the previous
-		/// result.
+		/// As with DisplayAdNetwork, a missing network reports no ad available.
 		/// </summary>
 		private bool CheckAdAvailability(AdNetworkSequence.AdvertType network)
 		{
+			availablestate = false;
 			switch (network)
 			{
 			case AdNetworkSequence.AdvertType.NONE:

@@ -48,6 +48,7 @@ namespace BrireLio.GameDevKit
         List<Button> LevelButton = new List<Button>();
 
         private AsyncOperation async;
+        private bool activating;
 
         /// <summary>
         /// Restores normal time and audio in case the previous scene left them paused. The save
@@ -80,11 +81,15 @@ namespace BrireLio.GameDevKit
                 FillBar.value = async.progress;
 
                 // While scene activation is held back, Unity's load progress stops at 0.9.
-                // Reaching that value means the scene is ready to activate.
+                // Reaching that value means the scene is ready to activate, which is started once.
                 if (async.progress >= 0.9f && async.progress != 1)
                 {
                     FillBar.value = 1;
-                    StartCoroutine(LoadLevel());
+                    if (!activating)
+                    {
+                        activating = true;
+                        StartCoroutine(LoadLevel());
+                    }
                 }
             }
 
