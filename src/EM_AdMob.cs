@@ -202,7 +202,7 @@ public class EM_AdMob : MonoBehaviour {
 		}
 	}
 
-	public bool ShowShowAdMobRewardedInterstitial() {
+	public bool ShowAdMobRewardedInterstitial() {
 		if (this.rewardBasedVideo.IsLoaded ()) {
 			this.rewardBasedVideo.Show ();
 			return true;

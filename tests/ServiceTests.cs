@@ -16,10 +16,10 @@ public class ServiceTests
         Assert.Contains("Failed to load primary network", fallback);
         Assert.Contains("Chartboost: interstitial shown", fallback);
         Assert.Contains("AppLovin: interstitial shown", Play.Output(() => ads.ShowAdvertisement(3)));
-        Assert.True(ads.IsAdvertAvaible(0));
-        Assert.False(ads.IsAdvertAvaible(1));
+        Assert.True(ads.IsAdvertAvailable(0));
+        Assert.False(ads.IsAdvertAvailable(1));
         Assert.True(ads.GetComponent<EM_AdColony>().ShowAdColonyInterstitial());
-        Assert.True(ads.IsAdvertAvaible(2));
+        Assert.True(ads.IsAdvertAvailable(2));
         Assert.Contains("AdMob: banner shown", Play.Output(() =>
         {
             ads.HideBannerAd();

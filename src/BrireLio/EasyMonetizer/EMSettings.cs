@@ -399,7 +399,7 @@ namespace BrireLio.EasyMonetizer
 			}
 		}
 
-		public static string GetAppLovinDSKKeyAndroid()
+		public static string GetAppLovinSDKKeyAndroid()
 		{
 			return Instance.GooglePlayStoreIds.AppLovinSDKKey;
 		}
@@ -413,7 +413,7 @@ namespace BrireLio.EasyMonetizer
 			}
 		}
 
-		public static string GetAppLovinDSKKeyApple()
+		public static string GetAppLovinSDKKeyApple()
 		{
 			return Instance.AppleStoreIds.AppLovinSDKKey;
 		}

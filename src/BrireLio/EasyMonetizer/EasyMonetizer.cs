@@ -83,7 +83,7 @@ namespace BrireLio.EasyMonetizer
 				AdcolonyZoneID				= EMSettings.GetAdColonyAppleZoneID();
 
 				//Applovin
-				AppLovinSDKKey				= EMSettings.GetAppLovinDSKKeyApple();
+				AppLovinSDKKey				= EMSettings.GetAppLovinSDKKeyApple();
 
 				//Chartboost
 				ChartboostappID				= EMSettings.GetChartboostAppleAppID();
@@ -102,7 +102,7 @@ namespace BrireLio.EasyMonetizer
 				AdcolonyZoneID				= EMSettings.GetAdColonyAndroidZoneID();
 
 				//Applovin
-				AppLovinSDKKey				= EMSettings.GetAppLovinDSKKeyAndroid();
+				AppLovinSDKKey				= EMSettings.GetAppLovinSDKKeyAndroid();
 
 				//Chartboost
 				ChartboostappID				= EMSettings.GetChartboostAndroidAppID();
@@ -191,7 +191,7 @@ namespace BrireLio.EasyMonetizer
 				break;		
 			case AdNetworkSequence.AdvertType.ADMOBREWARDEDINTERSTITIAL:
 				if (_Admob != null) {
-					networkstate = _Admob.ShowShowAdMobRewardedInterstitial();
+					networkstate = _Admob.ShowAdMobRewardedInterstitial();
 				} else {
 					DisplayWarning("AdMob");
 				}
@@ -329,7 +329,7 @@ namespace BrireLio.EasyMonetizer
 		/// Checks only the primary network. With no sequences configured it returns the last stored
 		/// availablestate, which starts as false.
 		/// </summary>
-		public bool IsAdvertAvaible(int index)
+		public bool IsAdvertAvailable(int index)
 		{
 			if (EMSettings.GetAdsequencesLength() > 0) {
 				if (CheckAdAvailability(EMSettings.GetPrimaryAdSequence(index))) {
