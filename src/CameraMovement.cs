@@ -8,7 +8,7 @@ public class CameraMovement : MonoBehaviour {
 
     private Transform Self;
 
-    float MoveX, MoveY, LookX, LookY;
+    float MoveForward, MoveSideways, LookX, LookY;
     public float xMinLimit, xMaxLimit, yMinLimit, yMaxLimit, zMinLimit, zMaxLimit;
 
     // Use this for initialization
@@ -22,17 +22,15 @@ public class CameraMovement : MonoBehaviour {
 
         // Get player input
         // VERTICAL & HORIZONTAL == WASD / ARROW KEYS
-        MoveX = CrossPlatformInputManager.GetAxis("Vertical") * MoveSpeed;
-        // MoveX holds the Vertical (forward) axis and MoveY the Horizontal one. MoveCamera applies
-        // them to local z and x.
-        MoveY = CrossPlatformInputManager.GetAxis("Horizontal") * MoveSpeed;
+        MoveForward = CrossPlatformInputManager.GetAxis("Vertical") * MoveSpeed;
+        MoveSideways = CrossPlatformInputManager.GetAxis("Horizontal") * MoveSpeed;
 
         // Get the mouse input
         LookX = CrossPlatformInputManager.GetAxis("Mouse X") * RotateSpeed;
         LookY = CrossPlatformInputManager.GetAxis("Mouse Y") * RotateSpeed;
 
         // Update the movement & rotation
-        MoveCamera(MoveX, MoveY);
+        MoveCamera(MoveForward, MoveSideways);
         RotateCamera(LookX, LookY);
     }
 
@@ -41,10 +39,10 @@ public class CameraMovement : MonoBehaviour {
     /// Moves relative to the camera's facing, then clamps the world position to the limit box. All
     /// six limits start at 0, so unless they are set the camera is held at the origin.
     /// </summary>
-    void MoveCamera(float x, float y)
+    void MoveCamera(float forward, float sideways)
     {
         // Coordinates for movement
-        Self.Translate(y * Time.deltaTime, 0, x * Time.deltaTime, Space.Self);
+        Self.Translate(sideways * Time.deltaTime, 0, forward * Time.deltaTime, Space.Self);
 
         // Position locking limits
         Self.position = new Vector3(
