@@ -53,8 +53,7 @@ public class BattleManager : MonoBehaviour {
         {
             // A random delay between 0 and MaxDelay staggers fighters. SearchBehaviour reuses it
             // before every search.
-            float Delay = Random.Range(0.0f, TeamA[i].MaxDelay);
-            TeamA[i].StartDelay = Delay;
+            TeamA[i].StartDelay = Random.Range(0.0f, TeamA[i].MaxDelay);
 
             // HumanIndex is the fighter's position in its own team list at start. Health bars are
             // keyed by this index together with the team.
@@ -76,8 +75,7 @@ public class BattleManager : MonoBehaviour {
         // Team B
         for (int i = 0; i < TeamB.Count; i++)
         {
-            float Delay = Random.Range(0.0f, TeamB[i].MaxDelay);
-            TeamB[i].StartDelay = Delay;
+            TeamB[i].StartDelay = Random.Range(0.0f, TeamB[i].MaxDelay);
 
             TeamB[i].HumanIndex = i;
             TeamB[i].Agent.speed = TeamB[i].MoveSpeed;

@@ -150,8 +150,8 @@ public class GridManager : MonoBehaviour
     /// </summary>
     private void UpdateUI()
     {
-        TeamAProgress.fillAmount = (float)TeamA.Count / (float)TeamACount;
-        TeamBProgress.fillAmount = (float)TeamB.Count / (float)TeamBCount;
+        TeamAProgress.fillAmount = (float)TeamA.Count / TeamACount;
+        TeamBProgress.fillAmount = (float)TeamB.Count / TeamBCount;
     }
 
     private IEnumerator CheckStatus(Teams Team)

@@ -26,10 +26,9 @@ public class HealthManager : MonoBehaviour {
                 // and are skipped.
                 if (HealthBars[x].FollowObject != null && HealthBars[x].HealthWheel != null)
                 {
-                    Vector3 pos = HealthBars[x].FollowObject.position;
                     // The unit's world position is written as the wheel's local position under
                     // HealthCanvas.
-                    HealthBars[x].HealthWheel.localPosition = pos;
+                    HealthBars[x].HealthWheel.localPosition = HealthBars[x].FollowObject.position;
                 }
             }
         }

@@ -115,7 +115,7 @@ namespace BrireLio.GameDevKit
             {
                 LevelButton.Add(buttons[i]);
             }
-            LevelButton = LevelButton.OrderBy(x => int.Parse(x.gameObject.name.ToString())).ToList();
+            LevelButton = LevelButton.OrderBy(x => int.Parse(x.gameObject.name)).ToList();
             for (int i = 0; i < LevelButton.Count; i++)
             {
                 // A per-iteration copy is required. A lambda capturing the loop variable would see
