@@ -84,7 +84,7 @@ namespace BrireLio.GameDevKit
             GameManager.Instance.SandboxMode = true;
             Fader.Instance
                  .FadeIn(FadeDuration)
-                 .LoadLevel("PlayerSelection")
+                 .LoadLevel(Scenes.PlayerSelection.ToString())
                  .FadeOut(FadeDuration);
         }
         public void RemoveAds()
